@@ -45,6 +45,38 @@ namespace XUPLOADLib
     public delegate void _IUploadCtlEvents_WaitingForReplyEventHandler();
 
     /// <summary>
+    /// The upload control's events as add and remove methods. The runtime reads the attribute to
+    /// create the provider with the control as its container and calls the provider's method of the
+    /// same name.
+    /// </summary>
+    [ComEventInterface(typeof(_IUploadCtlEvents), typeof(_IUploadCtlEvents_EventProvider)), ComVisible(false)]
+    public interface _IUploadCtlEvents_Event
+    {
+        void add_Sort(_IUploadCtlEvents_SortEventHandler handler);
+        void remove_Sort(_IUploadCtlEvents_SortEventHandler handler);
+        void add_AddFiles(_IUploadCtlEvents_AddFilesEventHandler handler);
+        void remove_AddFiles(_IUploadCtlEvents_AddFilesEventHandler handler);
+        void add_RemoveFiles(_IUploadCtlEvents_RemoveFilesEventHandler handler);
+        void remove_RemoveFiles(_IUploadCtlEvents_RemoveFilesEventHandler handler);
+        void add_UploadStart(_IUploadCtlEvents_UploadStartEventHandler handler);
+        void remove_UploadStart(_IUploadCtlEvents_UploadStartEventHandler handler);
+        void add_UploadFinish(_IUploadCtlEvents_UploadFinishEventHandler handler);
+        void remove_UploadFinish(_IUploadCtlEvents_UploadFinishEventHandler handler);
+        void add_UploadProgress(_IUploadCtlEvents_UploadProgressEventHandler handler);
+        void remove_UploadProgress(_IUploadCtlEvents_UploadProgressEventHandler handler);
+        void add_UploadFile(_IUploadCtlEvents_UploadFileEventHandler handler);
+        void remove_UploadFile(_IUploadCtlEvents_UploadFileEventHandler handler);
+        void add_ServerReply(_IUploadCtlEvents_ServerReplyEventHandler handler);
+        void remove_ServerReply(_IUploadCtlEvents_ServerReplyEventHandler handler);
+        void add_Error(_IUploadCtlEvents_ErrorEventHandler handler);
+        void remove_Error(_IUploadCtlEvents_ErrorEventHandler handler);
+        void add_DropFiles(_IUploadCtlEvents_DropFilesEventHandler handler);
+        void remove_DropFiles(_IUploadCtlEvents_DropFilesEventHandler handler);
+        void add_WaitingForReply(_IUploadCtlEvents_WaitingForReplyEventHandler handler);
+        void remove_WaitingForReply(_IUploadCtlEvents_WaitingForReplyEventHandler handler);
+    }
+
+    /// <summary>
     /// Sink object handed to the control so its upload events reach managed handlers. FHidden keeps
     /// it out of type library browsers, and ClassInterfaceType.None exposes only the implemented
     /// event interface to COM, with no generated class interface.
@@ -186,6 +218,24 @@ namespace XUPLOADLib
 
     public delegate void _IDownloadCtlEvents_SelectFolderEventHandler(
                                                     [MarshalAs(UnmanagedType.BStr)] string a);
+
+    /// <summary>
+    /// The download control's events, joined to their provider the same way as the upload events.
+    /// </summary>
+    [ComEventInterface(typeof(_IDownloadCtlEvents), typeof(_IDownloadCtlEvents_EventProvider)), ComVisible(false)]
+    public interface _IDownloadCtlEvents_Event
+    {
+        void add_DownloadProgress(_IDownloadCtlEvents_DownloadProgressEventHandler handler);
+        void remove_DownloadProgress(_IDownloadCtlEvents_DownloadProgressEventHandler handler);
+        void add_Done(_IDownloadCtlEvents_DoneEventHandler handler);
+        void remove_Done(_IDownloadCtlEvents_DoneEventHandler handler);
+        void add_Error(_IDownloadCtlEvents_ErrorEventHandler handler);
+        void remove_Error(_IDownloadCtlEvents_ErrorEventHandler handler);
+        void add_Stop(_IDownloadCtlEvents_StopEventHandler handler);
+        void remove_Stop(_IDownloadCtlEvents_StopEventHandler handler);
+        void add_SelectFolder(_IDownloadCtlEvents_SelectFolderEventHandler handler);
+        void remove_SelectFolder(_IDownloadCtlEvents_SelectFolderEventHandler handler);
+    }
 
     /// <summary>
     /// Sink for the download control's events, built the same way as the upload sink: hidden from

@@ -58,6 +58,44 @@ namespace XUPLOADLib
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall), DispId(23)]
 		public virtual extern void RemoveHighlighted();
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void add_DownloadProgress([In] _IDownloadCtlEvents_DownloadProgressEventHandler handler);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void remove_DownloadProgress([In] _IDownloadCtlEvents_DownloadProgressEventHandler handler);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void add_Done([In] _IDownloadCtlEvents_DoneEventHandler handler);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void remove_Done([In] _IDownloadCtlEvents_DoneEventHandler handler);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void add_Error([In] _IDownloadCtlEvents_ErrorEventHandler handler);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void remove_Error([In] _IDownloadCtlEvents_ErrorEventHandler handler);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void add_Stop([In] _IDownloadCtlEvents_StopEventHandler handler);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void remove_Stop([In] _IDownloadCtlEvents_StopEventHandler handler);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void add_SelectFolder([In] _IDownloadCtlEvents_SelectFolderEventHandler handler);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void remove_SelectFolder([In] _IDownloadCtlEvents_SelectFolderEventHandler handler);
+	}
+
+	/// <summary>
+	/// DownloadCtl
+	/// </summary>
+	[ComImport, Guid("C7CD04F1-5CDE-40F2-A35B-916CDE579441"), CoClass(typeof(DownloadCtlClass))]
+	public interface DownloadCtl : IDownloadCtl, _IDownloadCtlEvents_Event
+	{
 	}
 
 	/// <summary>
@@ -363,5 +401,115 @@ namespace XUPLOADLib
 		/// </summary>
 		[DispId(-552), MethodImpl(MethodImplOptions.InternalCall)]
 		void ShowAboutBox();
+	}
+
+	/// <summary>
+	/// _IDownloadCtlEvents
+	/// </summary>
+	[ComImport, Guid("26D12077-64A8-4189-A7F4-34BF92116324"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+	public interface _IDownloadCtlEvents
+	{
+		/// <summary>
+		///  - DispId: 1 
+		/// </summary>
+		[DispId(1), MethodImpl(MethodImplOptions.InternalCall)]
+		void DownloadProgress([In] short a, [In] short b);
+
+		/// <summary>
+		///  - DispId: 2 
+		/// </summary>
+		[DispId(2), MethodImpl(MethodImplOptions.InternalCall)]
+		void Done();
+
+		/// <summary>
+		///  - DispId: 3 
+		/// </summary>
+		[DispId(3), MethodImpl(MethodImplOptions.InternalCall)]
+		void Error([In, MarshalAs(UnmanagedType.BStr)] string a, [In, MarshalAs(UnmanagedType.BStr)] string b, [In, MarshalAs(UnmanagedType.BStr)] string c);
+
+		/// <summary>
+		///  - DispId: 4 
+		/// </summary>
+		[DispId(4), MethodImpl(MethodImplOptions.InternalCall)]
+		void Stop();
+
+		/// <summary>
+		///  - DispId: 5 
+		/// </summary>
+		[DispId(5), MethodImpl(MethodImplOptions.InternalCall)]
+		void SelectFolder([In, MarshalAs(UnmanagedType.BStr)] string a);
+	}
+
+	/// <summary>
+	/// _IUploadCtlEvents
+	/// </summary>
+	[ComImport, Guid("8972E663-1864-11D3-BEFC-009027438003"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+	public interface _IUploadCtlEvents
+	{
+		/// <summary>
+		///  - DispId: 1 
+		/// </summary>
+		[DispId(1), MethodImpl(MethodImplOptions.InternalCall)]
+		void Sort([In] short a);
+
+		/// <summary>
+		///  - DispId: 2 
+		/// </summary>
+		[DispId(2), MethodImpl(MethodImplOptions.InternalCall)]
+		void AddFiles([In] short a, [In] int b);
+
+		/// <summary>
+		///  - DispId: 3 
+		/// </summary>
+		[DispId(3), MethodImpl(MethodImplOptions.InternalCall)]
+		void RemoveFiles([In] short a, [In] int b);
+
+		/// <summary>
+		///  - DispId: 4 
+		/// </summary>
+		[DispId(4), MethodImpl(MethodImplOptions.InternalCall)]
+		void UploadStart();
+
+		/// <summary>
+		///  - DispId: 5 
+		/// </summary>
+		[DispId(5), MethodImpl(MethodImplOptions.InternalCall)]
+		void UploadFinish();
+
+		/// <summary>
+		///  - DispId: 6 
+		/// </summary>
+		[DispId(6), MethodImpl(MethodImplOptions.InternalCall)]
+		void UploadProgress([In] short a, [In] short b);
+
+		/// <summary>
+		///  - DispId: 7 
+		/// </summary>
+		[DispId(7), MethodImpl(MethodImplOptions.InternalCall)]
+		void UploadFile([In, MarshalAs(UnmanagedType.BStr)] string a);
+
+		/// <summary>
+		///  - DispId: 8 
+		/// </summary>
+		[DispId(8), MethodImpl(MethodImplOptions.InternalCall)]
+		void ServerReply([In, MarshalAs(UnmanagedType.BStr)] string a);
+
+		/// <summary>
+		///  - DispId: 9 
+		/// </summary>
+		[DispId(9), MethodImpl(MethodImplOptions.InternalCall)]
+		void Error([In] int a, [In, MarshalAs(UnmanagedType.BStr)] string b);
+
+		/// <summary>
+		///  - DispId: 10 
+		/// </summary>
+		[DispId(10), MethodImpl(MethodImplOptions.InternalCall)]
+		void DropFiles([In] short a);
+
+		/// <summary>
+		///  - DispId: 11 
+		/// </summary>
+		[DispId(11), MethodImpl(MethodImplOptions.InternalCall)]
+		void WaitingForReply();
 	}
 }

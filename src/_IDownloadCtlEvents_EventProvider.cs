@@ -360,6 +360,27 @@ namespace XUPLOADLib {
             m_ConnectionPointContainer = ((IConnectionPointContainer)(container));
         }
         
+        /// <summary>
+        /// Finalizer, also run by Dispose. When a connection point is held, every sink still in the
+        /// list is unadvised and the connection point is released; otherwise it does nothing.
+        /// </summary>
+        ~_IDownloadCtlEvents_EventProvider() {
+            Monitor.Enter(this);
+            try {
+                if ((m_ConnectionPoint != null)) {
+                    foreach (_IDownloadCtlEvents_SinkHelper helper in m_aEventSinkHelpers) {
+                        m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+            finally {
+                Monitor.Exit(this);
+            }
+        }
+        
         public void Dispose() {
             typeof(object).GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this, null);
             // This keeps the runtime from queuing this instance for finalization after Dispose.

@@ -747,13 +747,39 @@ namespace XUPLOADLib
 
 		
 		/// <summary>
+		/// Finalizer, also run by Dispose. When a connection point is held, every sink still in the
+		/// list is unadvised and the connection point is released; otherwise it does nothing.
+		/// </summary>
+		~_IUploadCtlEvents_EventProvider()
+		{
+			System.Threading.Monitor.Enter(this);
+			try
+			{
+				if (m_ConnectionPoint != null)
+				{
+					foreach (_IUploadCtlEvents_SinkHelper helper in m_aEventSinkHelpers)
+						m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+
+					Marshal.ReleaseComObject(m_ConnectionPoint);
+					m_ConnectionPoint = null;
+					m_aEventSinkHelpers = null;
+				}
+			}
+			finally
+			{
+				System.Threading.Monitor.Exit(this);
+			}
+		}
+
+		/// <summary>
 		/// Implementing the IDisposable.Dispose method.
 		/// </summary>
 		public void Dispose() 
 		{
-			// Runs the cleanup from this class's Finalize method directly, then tells the runtime
-			// not to call the finalizer again for this object.
-			this.Finalize();
+			// Runs the cleanup in this class's finalizer now, through reflection on object.Finalize
+			// (C# lets no code call it directly, and the call runs the override), then tells the
+			// runtime not to call the finalizer again for this object.
+			typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
 			System.GC.SuppressFinalize(this);
 		}
 	}
