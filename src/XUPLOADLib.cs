@@ -2,9 +2,7 @@
 
 namespace XUPLOADLib
 {
-    using System.Diagnostics.CodeAnalysis;
     using System.Runtime.InteropServices;
-    using System.Runtime.InteropServices.ComTypes;
 
     public delegate void _IUploadCtlEvents_SortEventHandler(
                                                     short a);

@@ -34,27 +34,11 @@ namespace XUPLOADLib {
         private void Init() {
             IConnectionPoint pCP = null;
             // Interface ID of the event interface the connection point is requested for.
-            Guid tmp = new Guid(new byte[] {
-                        119,
-                        32,
-                        209,
-                        38,
-                        168,
-                        100,
-                        137,
-                        65,
-                        167,
-                        244,
-                        52,
-                        191,
-                        146,
-                        17,
-                        99,
-                        36});
+            Guid iid = typeof(_IDownloadCtlEvents).GUID;
             // A failing HRESULT comes back through COM interop as an exception. The caller's
             // finally block still releases the lock, and no sink has been advised yet.
-            m_ConnectionPointContainer.FindConnectionPoint(ref tmp, out pCP);
-            this.m_ConnectionPoint = ((IConnectionPoint)(pCP));
+            m_ConnectionPointContainer.FindConnectionPoint(ref iid, out pCP);
+            this.m_ConnectionPoint = pCP;
             m_aEventSinkHelpers = new ArrayList();
         }
         
@@ -71,16 +55,16 @@ namespace XUPLOADLib {
                 if ((m_ConnectionPoint == null)) {
                     this.Init();
                 }
-                _IDownloadCtlEvents_SinkHelper tmp = new _IDownloadCtlEvents_SinkHelper();
+                _IDownloadCtlEvents_SinkHelper helper = new _IDownloadCtlEvents_SinkHelper();
                 int dwCookie = 0;
                 // The sink is advised before it is stored. If Advise throws, the list stays as it
                 // was and the sink is dropped.
-                m_ConnectionPoint.Advise(tmp, out dwCookie);
-                tmp.m_dwCookie = dwCookie;
+                m_ConnectionPoint.Advise(helper, out dwCookie);
+                helper.m_dwCookie = dwCookie;
                 // Only this event's delegate is set. The sink's other delegates stay null, which
                 // lets each remove method skip sinks that belong to other events.
-                tmp.m_DownloadProgressDelegate = handler;
-                this.m_aEventSinkHelpers.Add(tmp);
+                helper.m_DownloadProgressDelegate = handler;
+                this.m_aEventSinkHelpers.Add(helper);
             }
             finally {
                 Monitor.Exit(this);
@@ -139,12 +123,12 @@ namespace XUPLOADLib {
                 if ((m_ConnectionPoint == null)) {
                     this.Init();
                 }
-                _IDownloadCtlEvents_SinkHelper tmp = new _IDownloadCtlEvents_SinkHelper();
+                _IDownloadCtlEvents_SinkHelper helper = new _IDownloadCtlEvents_SinkHelper();
                 int dwCookie = 0;
-                m_ConnectionPoint.Advise(tmp, out dwCookie);
-                tmp.m_dwCookie = dwCookie;
-                tmp.m_DoneDelegate = handler;
-                this.m_aEventSinkHelpers.Add(tmp);
+                m_ConnectionPoint.Advise(helper, out dwCookie);
+                helper.m_dwCookie = dwCookie;
+                helper.m_DoneDelegate = handler;
+                this.m_aEventSinkHelpers.Add(helper);
             }
             finally {
                 Monitor.Exit(this);
@@ -194,12 +178,12 @@ namespace XUPLOADLib {
                 if ((m_ConnectionPoint == null)) {
                     this.Init();
                 }
-                _IDownloadCtlEvents_SinkHelper tmp = new _IDownloadCtlEvents_SinkHelper();
+                _IDownloadCtlEvents_SinkHelper helper = new _IDownloadCtlEvents_SinkHelper();
                 int dwCookie = 0;
-                m_ConnectionPoint.Advise(tmp, out dwCookie);
-                tmp.m_dwCookie = dwCookie;
-                tmp.m_ErrorDelegate = handler;
-                this.m_aEventSinkHelpers.Add(tmp);
+                m_ConnectionPoint.Advise(helper, out dwCookie);
+                helper.m_dwCookie = dwCookie;
+                helper.m_ErrorDelegate = handler;
+                this.m_aEventSinkHelpers.Add(helper);
             }
             finally {
                 Monitor.Exit(this);
@@ -249,12 +233,12 @@ namespace XUPLOADLib {
                 if ((m_ConnectionPoint == null)) {
                     this.Init();
                 }
-                _IDownloadCtlEvents_SinkHelper tmp = new _IDownloadCtlEvents_SinkHelper();
+                _IDownloadCtlEvents_SinkHelper helper = new _IDownloadCtlEvents_SinkHelper();
                 int dwCookie = 0;
-                m_ConnectionPoint.Advise(tmp, out dwCookie);
-                tmp.m_dwCookie = dwCookie;
-                tmp.m_StopDelegate = handler;
-                this.m_aEventSinkHelpers.Add(tmp);
+                m_ConnectionPoint.Advise(helper, out dwCookie);
+                helper.m_dwCookie = dwCookie;
+                helper.m_StopDelegate = handler;
+                this.m_aEventSinkHelpers.Add(helper);
             }
             finally {
                 Monitor.Exit(this);
@@ -305,12 +289,12 @@ namespace XUPLOADLib {
                 if ((m_ConnectionPoint == null)) {
                     this.Init();
                 }
-                _IDownloadCtlEvents_SinkHelper tmp = new _IDownloadCtlEvents_SinkHelper();
+                _IDownloadCtlEvents_SinkHelper helper = new _IDownloadCtlEvents_SinkHelper();
                 int dwCookie = 0;
-                m_ConnectionPoint.Advise(tmp, out dwCookie);
-                tmp.m_dwCookie = dwCookie;
-                tmp.m_SelectFolderDelegate = handler;
-                this.m_aEventSinkHelpers.Add(tmp);
+                m_ConnectionPoint.Advise(helper, out dwCookie);
+                helper.m_dwCookie = dwCookie;
+                helper.m_SelectFolderDelegate = handler;
+                this.m_aEventSinkHelpers.Add(helper);
             }
             finally {
                 Monitor.Exit(this);

@@ -21,7 +21,7 @@ namespace XUPLOADLib
 		private void Init() 
 		{
 			System.Runtime.InteropServices.ComTypes.IConnectionPoint tmpConnectionPoint = null;
-			Guid tmpGuid = new System.Guid("{8972E663-1864-11D3-BEFC-009027438003}");
+			Guid tmpGuid = typeof(_IUploadCtlEvents).GUID;
 
 			// FindConnectionPoint takes the interface id by ref, which is why the id is held in a
 			// local. If the container has no such connection point, the call throws and neither
